@@ -21,9 +21,9 @@ public static class Player
             {
                 Run(line);
             }
-            catch (Exception e) when (e is FormatException || e is IndexOutOfRangeException || e is ArgumentException)
+            catch (Exception e)
             {
-                Console.WriteLine("Bad command: " + line);
+                Console.WriteLine("Bad command: " + line + " (" + e.Message + ")");
             }
         }
     }
