@@ -125,9 +125,10 @@ public class JobTests : GameTest
     [Fact]
     public void DailyChallenge_PlayUsesAPlayOnTheDaysBoard_NoPlaysOpensTheBuyPanel_PlaysBoughtWithDigits()
     {
-        StartAtMenu(("DV", 300), ("DCHS", 70));
+        Engine.SignIn();
+        StartAtMenu(("DV", 300), ("DCHS", 1));
         Run("click ButtonScripts.DailyChallengeClicked", "wait 1");
-        Assert.Equal(("2", "70", "300"), (Text("PlaysLeft"), Text("HighScore"), Text("DigitVault")));
+        Assert.Equal(("2", "1", "300"), (Text("PlaysLeft"), Text("HighScore"), Text("DigitVault")));
         Run("click DailyChallengeScript.LoadDailyChallenge");
         var today = Digits();
         Assert.Equal((1, 30, null), (app.dCPlaysLeft, Number("Time"), Text("TimePowerUps")));
@@ -140,6 +141,10 @@ public class JobTests : GameTest
         Assert.Equal(("2", "0"), (Text("PlaysLeft"), Text("DigitVault")));
         Run("click DailyChallengeScript.GoToShop", "click ShopSceneScript.LoadMenu");
         Assert.Equal("DailyChallengeScene", Engine.sceneName);
+        Run("click DailyChallengeScript.LoadDailyChallenge");
+        Run(Swipe(PathToTarget()), "wait 1");
+        Run(Swipe(new[] { WrongCell() }));
+        Assert.Equal(new[] { "YOUR_DAILY_CHALLENGE_LEADERBOARD_ID: " + Number("Score") }, Engine.reportedScores);
     }
 
     [Fact]

@@ -302,7 +302,6 @@ public class App : MonoBehaviour
                 if (score > dCHighScore)
                 {
                     dCHighScore = score;
-                    leaderBoardManager.AddScore(score, "Timed");
                     if (Social.localUser.authenticated)
                     {
                         leaderBoardManager.AddScore(score, "YOUR_DAILY_CHALLENGE_LEADERBOARD_ID");

@@ -67,7 +67,7 @@ public class Number : MonoBehaviour, IEquatable<Number>
     public void MoveDownBy(float d)
     {
        
-        this.Move(r.position.x, r.position.y - d, timeToMove: 0.5f);
+        this.Move(r.position.x + 1.5f, r.position.y + 2 - d, timeToMove: 0.5f);
     }
 
     public int getValue()

@@ -89,7 +89,7 @@ public class SwipeScript : MonoBehaviour
 
     }
 
-    void OnMouseOver()
+    void OnMouseUp()
     {
         mouseIsDown = false;
         tile._board.clearSelected();
