@@ -472,11 +472,11 @@ public class Board : MonoBehaviour
             selectedNumList.Clear();
 
 
-            StartCoroutine(ExecuteAfterTime2(0.1f));
+            StartCoroutine(FixColumnsAfterTime(0.1f));
 
             if (GameManager.currentGameMode == GameMode.tutorial)
             {
-                StartCoroutine(ExecuteAfterTime3(0.8f));
+                StartCoroutine(FadeOutBoardAfterTime(0.8f));
                 inputOff = true;
             }
 
@@ -507,7 +507,7 @@ public class Board : MonoBehaviour
 
         _numbers[n.xIndex, n.yIndex] = null;
 
-        StartCoroutine(ExecuteAfterTime4(0.1f, n));
+        StartCoroutine(DestroyNumberAfterTime(0.1f, n));
     }
 
     private void SetUpTiles()
@@ -782,10 +782,10 @@ public class Board : MonoBehaviour
        
         if (cou)
         {
-            StartCoroutine(ExecuteAfterTime(0, 0.35f));
+            StartCoroutine(MoveNumbersAfterTime(0, 0.35f));
         } else
         {
-            StartCoroutine(ExecuteAfterTime(0, 0.8f));
+            StartCoroutine(MoveNumbersAfterTime(0, 0.8f));
 
         }
     }
@@ -797,7 +797,7 @@ public class Board : MonoBehaviour
     }
 
 
-    private System.Collections.IEnumerator ExecuteAfterTime(float time, float moveSpeed)
+    private System.Collections.IEnumerator MoveNumbersAfterTime(float time, float moveSpeed)
     {
         yield return new WaitForSeconds(time);
         // Code to execute after the delay
@@ -815,7 +815,7 @@ public class Board : MonoBehaviour
         }
         offsetNumbers.Clear();
     }
-    private System.Collections.IEnumerator ExecuteAfterTime2(float time)
+    private System.Collections.IEnumerator FixColumnsAfterTime(float time)
     {
         yield return new WaitForSeconds(time);
         // Code to execute after the delay
@@ -833,7 +833,7 @@ public class Board : MonoBehaviour
         FillRandom(offset: 10, cou: false);
     }
 
-    private System.Collections.IEnumerator ExecuteAfterTime3(float time)
+    private System.Collections.IEnumerator FadeOutBoardAfterTime(float time)
     {
         yield return new WaitForSeconds(time);
         // Code to execute after the delay
@@ -853,7 +853,7 @@ public class Board : MonoBehaviour
         setGameValue();
     }
 
-    private System.Collections.IEnumerator ExecuteAfterTime4(float time, Number n)
+    private System.Collections.IEnumerator DestroyNumberAfterTime(float time, Number n)
     {
         yield return new WaitForSeconds(time);
         // Code to execute after the delay
