@@ -516,7 +516,7 @@ public class Board : MonoBehaviour
         {
             for (int y = 0; y < 4; ++y)
             {
-                var go = Instantiate(tilePrefab, new Vector3(x - 1.5f, y - 2f, 0), Quaternion.identity) as GameObject;
+                var go = Instantiate(tilePrefab, new Vector3(x - 1.5f, y - 2f, 0), Quaternion.identity);
                 go.name = "(" + x + "," + y + ")";
                 _tiles[x, y] = go.GetComponent<Tile>();
                 go.transform.parent = transform;
@@ -558,7 +558,7 @@ public class Board : MonoBehaviour
 
     private void FillAt(int x, int y, int offset = 0, float moveTime = .1f)
     {
-        var random = Instantiate(numberPrefab, Vector3.zero, Quaternion.identity) as GameObject;
+        var random = Instantiate(numberPrefab, Vector3.zero, Quaternion.identity);
         random.transform.SetParent(c.transform);
         random.transform.localScale = new Vector3(1, 1, 0);
         PlaceNumber(random.GetComponent<Number>(), x, y);
@@ -713,17 +713,13 @@ public class Board : MonoBehaviour
 
     public void shuffle()
     {
-        Number[,] _arr = _numbers;
-        Number temp;
-
-        int arrayLength = _arr.GetLength(0);
-        int arrayHeight = _arr.GetLength(1);
+        int arrayLength = _numbers.GetLength(0);
+        int arrayHeight = _numbers.GetLength(1);
         for (int i = 0; i < arrayLength; i++)
         {
             for (int j = 0; j < arrayHeight; j++)
             {
-                temp = _arr[i, j];
-                StartCoroutine(ShuffleBoard(0.05f, temp));
+                StartCoroutine(ShuffleBoard(0.05f, _numbers[i, j]));
             }
         }
     }

@@ -16,20 +16,15 @@ public class TouchController : MonoBehaviour
     //Happens every tick
     void Update()
     {
-        //This was used to test on unity
-        bool frogger = true;
-        if (frogger)
+        //For everytouch in the scene
+        foreach (Touch touch in Input.touches)
         {
-            //For everytouch in the scene
-            foreach (Touch touch in Input.touches)
-            {
-                Vector3 touchPosition = Camera.main.ScreenToWorldPoint(touch.position);
-                RaycastHit2D hit = Physics2D.Raycast(touchPosition, Vector2.zero);
-                //The raycast allows the touch to pierce the canvas and hit the board tiles
-                    if (hit.collider != null) {
-                        hit.collider.gameObject.SendMessage("TouchedTile");
-                    }
-            }
+            Vector3 touchPosition = Camera.main.ScreenToWorldPoint(touch.position);
+            RaycastHit2D hit = Physics2D.Raycast(touchPosition, Vector2.zero);
+            //The raycast allows the touch to pierce the canvas and hit the board tiles
+                if (hit.collider != null) {
+                    hit.collider.gameObject.SendMessage("TouchedTile");
+                }
         }
 
     }

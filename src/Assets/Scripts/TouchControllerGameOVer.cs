@@ -12,18 +12,13 @@ public class TouchControllerGameOVer : MonoBehaviour
     //Happens every tick
     void Update()
     {
-        //This was used to test on unity
-        bool frogger = true;
-        if (frogger)
+        //For everytouch in the scene
+        foreach (Touch touch in Input.touches)
         {
-            //For everytouch in the scene
-            foreach (Touch touch in Input.touches)
+            //If the touch on phone
+            if (touch.phase == TouchPhase.Began)
             {
-                //If the touch on phone
-                if (touch.phase == TouchPhase.Began)
-                {
-                    App.previousScreenTouch = false;
-                }
+                App.previousScreenTouch = false;
             }
         }
 
