@@ -391,10 +391,10 @@ public class Board : MonoBehaviour
 
     }
 
-    bool TileIsOnEdge(Tile num)
+    bool TileIsOnEdge(Tile tile)
     {
-        int x = num.xIndex;
-        int y = num.yIndex;
+        int x = tile.xIndex;
+        int y = tile.yIndex;
 
         if (x == 1 || x == 2)
         {
@@ -756,7 +756,7 @@ public class Board : MonoBehaviour
 
         StartCoroutine(FillRandomAfterTime(0.1f));
     }
-    private void FillRandom(int offset = 0, bool cou = true)
+    private void FillRandom(int offset = 0, bool fastDrop = true)
     {
         for (int x = 0; x < 4; ++x)
         {
@@ -776,7 +776,7 @@ public class Board : MonoBehaviour
             gameNumber = 10;
         }
        
-        if (cou)
+        if (fastDrop)
         {
             StartCoroutine(MoveNumbersAfterTime(0, 0.35f));
         } else
@@ -826,7 +826,7 @@ public class Board : MonoBehaviour
         yield return new WaitForSeconds(time);
         // Code to execute after the delay
 
-        FillRandom(offset: 10, cou: false);
+        FillRandom(offset: 10, fastDrop: false);
     }
 
     private System.Collections.IEnumerator FadeOutBoardAfterTime(float time)

@@ -6,7 +6,7 @@ using UnityEngine.SceneManagement;
 public class DailyChallengeScript : MonoBehaviour
 {
 
-    private App GameManger;
+    private App GameManager;
 
     public Text playsLeftText;
     public Text highScoreText;
@@ -16,15 +16,15 @@ public class DailyChallengeScript : MonoBehaviour
 
     void Awake()
     {
-        GameManger = FindObjectOfType<App>();
+        GameManager = FindObjectOfType<App>();
     }
 
     void Start()
     {
-        playsLeftText.text = GameManger.dCPlaysLeft.ToString();
-        highScoreText.text = GameManger.dCHighScore.ToString();
+        playsLeftText.text = GameManager.dCPlaysLeft.ToString();
+        highScoreText.text = GameManager.dCHighScore.ToString();
 
-        digitVaultText.text = GameManger.digitVault.ToString();
+        digitVaultText.text = GameManager.digitVault.ToString();
     }
 
 
@@ -40,9 +40,9 @@ public class DailyChallengeScript : MonoBehaviour
     }
     public void LoadDailyChallenge()
     {
-        if (GameManger.dCPlaysLeft >= 1)
+        if (GameManager.dCPlaysLeft >= 1)
         {
-            GameManger.dCPlaysLeft -= 1;
+            GameManager.dCPlaysLeft -= 1;
             SceneManager.LoadScene("DigitsScene");
         } else
         {
@@ -54,28 +54,28 @@ public class DailyChallengeScript : MonoBehaviour
 
     private void changeDigitVault(int amount)
     {
-        GameManger.digitVault += amount;
-        digitVaultText.text = GameManger.digitVault.ToString();
+        GameManager.digitVault += amount;
+        digitVaultText.text = GameManager.digitVault.ToString();
     }
 
     public void buyPlays()
     {
-        int plays = 300;
+        int price = 300;
 
-        if (GameManger.digitVault >= plays)
+        if (GameManager.digitVault >= price)
         {
 
-            changeDigitVault(-1 * plays);
+            changeDigitVault(-1 * price);
 
-            GameManger.dCPlaysLeft += 2;
+            GameManager.dCPlaysLeft += 2;
 
-            playsLeftText.text = GameManger.dCPlaysLeft.ToString();
+            playsLeftText.text = GameManager.dCPlaysLeft.ToString();
         }
     }
 
     public void playClick()
     {
-        GameManger.PlayTapSound();
+        GameManager.PlayTapSound();
     }
 
     public void GoToShop()
