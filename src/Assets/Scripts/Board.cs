@@ -793,20 +793,20 @@ public class Board : MonoBehaviour
     }
 
 
-    private System.Collections.IEnumerator MoveNumbersAfterTime(float time, float moveSpeed)
+    private System.Collections.IEnumerator MoveNumbersAfterTime(float time, float timeToMove)
     {
         yield return new WaitForSeconds(time);
         // Code to execute after the delay
 
         foreach (Number a in offsetNumbers)
         {
-            if (moveSpeed == 0.35f)
+            if (timeToMove == 0.35f)
             {
-                a.Move(a.xIndex, a.yIndex, moveSpeed, false);
+                a.Move(a.xIndex, a.yIndex, timeToMove, false);
             }
             else
             {
-                a.Move(a.xIndex, a.yIndex, moveSpeed, true);
+                a.Move(a.xIndex, a.yIndex, timeToMove, true);
             }
         }
         offsetNumbers.Clear();
